@@ -55,7 +55,7 @@ namespace cs
             // Computation of sum_i(sum_j(1/abs(r[i]-r[j])))
             for (int i = 0; i < NPARTS; i++)
             {
-                for (int j = 0; j < i - 1; j++)
+                for (int j = 0; j < i; j++)
                 {
                     distx = Math.Pow((r[0][j] - r[0][i]), 2);
                     disty = Math.Pow((r[1][j] - r[1][i]), 2);

@@ -37,5 +37,20 @@ namespace cs.Tests
             Assert.True(double.Parse(lines[21].Substring(10)) > 0);
             Assert.Equal(-1, input.Peek());
         }
+
+        [Fact]
+        public void ComputePotCountsEveryPairOnce()
+        {
+            object p = Activator.CreateInstance(Program);
+            var r = (double[][])Program.GetField("r", Any).GetValue(p);
+            for (int j = 0; j < 3; j++) r[j] = new double[1000];
+            for (int k = 0; k < 1000; k++) r[0][k] = k; // on a line at x = 0, 1, ..., 999
+
+            Program.GetMethod("computePot", Any).Invoke(p, null);
+
+            double expected = 0;
+            for (int d = 1; d < 1000; d++) expected += (1000.0 - d) / d;
+            Assert.Equal(expected, (double)Program.GetField("pot", Any).GetValue(p), 6);
+        }
     }
 }
