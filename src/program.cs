@@ -75,7 +75,7 @@ namespace cs
                 {
                     // Each step shifts every coordinate down by a value in [0.5, 1.5), since
                     // Next(RAND_MAX) returns 0 to 32766.
-                    r[j][k] -= (0.5 + ((double)random.Next(RAND_MAX) / (double)RAND_MAX));
+                    r[j][k] -= (0.5 + ((double)random.Next(RAND_MAX) / RAND_MAX));
                 }
             }
         }
@@ -88,7 +88,7 @@ namespace cs
                 {
                     // Next(RAND_MAX) / RAND_MAX lies in [0, 1), so every starting coordinate is in
                     // [0.5, 1.5).
-                    r[j][k] = 0.5 + ((double)random.Next(RAND_MAX) / (double)RAND_MAX);
+                    r[j][k] = 0.5 + ((double)random.Next(RAND_MAX) / RAND_MAX);
                 }
             }
         }
